@@ -5,24 +5,26 @@ using System.IO;
 namespace BLSoft
 {
     /// <summary>
-    /// Reads and writes "key=value" lines under "[section]" headers in one ini file. Every call
-    /// reads the file anew, and a write keeps every line that it does not change.
+    /// Reads and writes "key=value" lines under "[section]" headers in one ini file. The file is
+    /// read once, as the IniFile is made; each write saves it whole, keeping every line that it
+    /// does not change.
     /// </summary>
     public class IniFile
     {
         private string path;
+        private List<string> lines;
 
         public IniFile(string path)
         {
             this.path = path;
+            lines = File.Exists(path) ? new List<string>(File.ReadAllLines(path)) : new List<string>();
         }
 
         //value of the key in its section, or the default where the file, section or key is missing
         public string ReadValue(string section, string key, string defaultValue)
         {
             int end;
-            List<string> lines = ReadLines();
-            int index = Find(lines, section, key, out end);
+            int index = Find(section, key, out end);
             if (index < 0)
                 return defaultValue;
 
@@ -46,8 +48,7 @@ namespace BLSoft
         public void WriteValue(string section, string key, object value)
         {
             int end;
-            List<string> lines = ReadLines();
-            int index = Find(lines, section, key, out end);
+            int index = Find(section, key, out end);
             string line = key + "=" + value;
             if (index >= 0)
                 lines[index] = line;
@@ -61,16 +62,11 @@ namespace BLSoft
             File.WriteAllLines(path, lines);
         }
 
-        private List<string> ReadLines()
-        {
-            return File.Exists(path) ? new List<string>(File.ReadAllLines(path)) : new List<string>();
-        }
-
         /// <summary>
         /// Returns the index of the key's line in its section, or -1. end is set to the index just
         /// after the section's last non-blank line, or -1 where the section is missing.
         /// </summary>
-        private static int Find(List<string> lines, string section, string key, out int end)
+        private int Find(string section, string key, out int end)
         {
             end = -1;
             bool inSection = false;
